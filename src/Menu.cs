@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Empty component.
+/// </summary>
+public class Menu : MonoBehaviour
+{
+   
+}
