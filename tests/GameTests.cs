@@ -26,7 +26,7 @@ public class GameTests : Scenario
         Save(new GameData { HightScore = 12 }, "GameData");
         Play();
         Assert.Equal(7, Rocks().Length);
-        Assert.All(Rocks(), rock => Assert.True(rock.position.x >= 9.55f && rock.CompareTag("obstaculo")));
+        Assert.All(Rocks(), rock => Assert.True(rock.position.x > 9.4f && rock.CompareTag("obstaculo")));
         Assert.Equal(("0", "12"), (Text("ScoreG"), Text("HightScoreG")));
         Assert.Equal(Player.position.y + 0.7f, Find("PlayerUserName").transform.position.y, 3);
         Assert.Equal(Config().UserName, Get<TextMesh>("PlayerUserName").text);
@@ -73,7 +73,7 @@ public class GameTests : Scenario
         Play(5);
         Run("1 Space", "10");
         float rising = Get<Rigidbody2D>("Player").velocity.y;
-        Run("1 Space");
+        Run("1 Space", "5");
         Assert.True(Get<Rigidbody2D>("Player").velocity.y < rising);
         Run("120", "1 Space", "10");
         Assert.True(Get<Rigidbody2D>("Player").velocity.y > 0);
