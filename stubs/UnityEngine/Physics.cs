@@ -67,6 +67,7 @@ namespace UnityEngine
         {
             float dt = Time.fixedDeltaTime;
             var colliders = Colliders();
+            var withoutBody = colliders.Where(c => c.GetComponent<Rigidbody2D>() == null).ToList();
             foreach (var body in Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<Rigidbody2D>()).ToList())
             {
                 body.velocity = body.velocity + (gravity * body.gravityScale + body.force * (1 / body.mass)) * dt;
@@ -74,7 +75,7 @@ namespace UnityEngine
                 body.transform.Translate(body.velocity * dt);
                 var box = body.GetComponent<BoxCollider2D>();
                 if (box == null || !colliders.Contains(box)) continue;
-                foreach (var other in colliders.Where(c => c.GetComponent<Rigidbody2D>() == null))
+                foreach (var other in withoutBody)
                 {
                     box.Place();
                     var (x, y) = Overlap(box, other);
