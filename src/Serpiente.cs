@@ -25,9 +25,9 @@ public class Serpiente : MonoBehaviour
         get => instance;
     }
     /// <summary>
-    /// Static and grows by 5 per Start, so it is not reset by reloading the scene.
+    /// Grows by 5 in Start; one per snake, so each load of the scene starts again from 40.
     /// </summary>
-    private static int PositionCantMax = 40;
+    private int PositionCantMax = 40;
     private static int CantidadObstaculos;
     private float randomPosition;
     RaycastHit2D IzquierdaRCH2D;

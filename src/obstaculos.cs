@@ -22,8 +22,8 @@ public class obstaculos : MonoBehaviour
     {
         var ConfigData = SaveLoadSystemData.LoadData<ConfigData>("ConfigData");
 
-        // The count is only ever incremented, and static fields are not reset when a scene
-        // reloads, so both values keep growing across restarts.
+        // The count is only ever incremented. Static fields are not reset when a scene reloads,
+        // so OnDestroy sets PositionCantMax back to 5 when the scene's rocks are unloaded.
         CantidadObstaculos++;
         switch (ConfigData.PiedrasDificultad) 
         {
@@ -66,6 +66,11 @@ public class obstaculos : MonoBehaviour
                 gameObject.tag = "obstaculo";
             }
         }
+    }
+    // el rango vuelve a empezar para la siguiente partida
+    private void OnDestroy()
+    {
+        PositionCantMax = 5;
     }
     // le decimos cueal va hacer su posiscion inial al iniciar el juego para alejar un poco a los obstaculos
     void SetPositionInitial()

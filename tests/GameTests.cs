@@ -85,11 +85,16 @@ public class GameTests : Scenario
         Play();
         var rocks = Rocks();
         float before = rocks[1].position.x;
-        rocks[0].position = new Vector3(-9.9f, -2, 0);
-        rocks[0].tag = "obstaculo1";
         Run("30");
         Assert.InRange(before - rocks[1].position.x, 1.4f, 1.6f);
+        rocks[0].position = new Vector3(-9.96f, -2, 0);
+        rocks[0].tag = "obstaculo1";
+        Run("1");
         Assert.True(rocks[0].position.x >= 9.55f && rocks[0].CompareTag("obstaculo"));
+
+        // A new game spreads its rocks over the same range as the first: 9.55 to 5 + 7×5 + 7.
+        Run("1 Escape", "click BackMenu", "1", "click StartB", "6", "1 Escape", "click BackMenu", "1", "click StartB", "6");
+        Assert.All(Rocks(), rock => Assert.InRange(rock.position.x, 9.4f, 47));
     }
 
     [Fact]

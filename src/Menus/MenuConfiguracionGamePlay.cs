@@ -42,9 +42,8 @@ namespace Menus {
             // Runs every frame, so the dropdown unlocks while the menu is open as soon as the
             // saved best score reaches 1000.
             VerificarPiedras();
-            // Uses <= while the unlock check uses >=, so at exactly 1000 the hint can still follow
-            // the mouse even though the dropdown is enabled.
-            if (SaveLoadSystemData.LoadData<GameData>("GameData").HightScore <= 1000) {
+            // The hint is only handled while the dropdown is locked, below 1000.
+            if (SaveLoadSystemData.LoadData<GameData>("GameData").HightScore < 1000) {
                 if (ShowTextPiedrasM) {
                     // The hint follows the cursor while the pointer is over the locked option.
                     PiedrasTMG.transform.position = Input.mousePosition;

@@ -149,7 +149,7 @@ namespace UnityEngine
         }
 
         /// <summary>Calls a message method by name, private ones included; an exception is logged, as Unity does.</summary>
-        static void Send(MonoBehaviour behaviour, string message, params object[] arguments)
+        internal static void Send(MonoBehaviour behaviour, string message, params object[] arguments)
         {
             var key = (behaviour.GetType(), message);
             if (!messages.TryGetValue(key, out var method))

@@ -23,6 +23,7 @@ namespace UnityEngine
             if (obj is GameObject gameObject)
             {
                 Engine.objects.Remove(gameObject);
+                gameObject.GetComponents<MonoBehaviour>().Where(b => b.awoken && !b.destroyed).ToList().ForEach(b => Engine.Send(b, "OnDestroy"));
                 gameObject.destroyed = true;
                 gameObject.components.ForEach(c => c.destroyed = true);
                 gameObject.transform.children.ToList().ForEach(child => Destroy(child.gameObject));
