@@ -101,8 +101,7 @@ public class GameManager : MonoBehaviour
         var Obstaculos = GameObject.Find("Obstaculos");
         // LoadData returns null when the config file is absent, so this depends on the settings
         // file having been saved first.
-        var ConfigData = SaveLoadSystemData.LoadData<ConfigData>("ConfigData");
-        switch (ConfigData.PiedrasDificultad)
+        switch (SaveLoadSystemData.LoadData<ConfigData>("ConfigData").PiedrasDificultad)
         {
             case 0: //facil
                 {

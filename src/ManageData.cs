@@ -64,7 +64,6 @@ public class ManageData : MonoBehaviour
     }
     public GameData LoadData()
     {
-        GameData gameDataLoad = SaveLoadSystemData.LoadData<GameData>("GameData");
-        return gameDataLoad;
+        return SaveLoadSystemData.LoadData<GameData>("GameData");
     }
 }

@@ -95,9 +95,7 @@ public class Player : MonoBehaviour
     void SetPlayerUserName() 
     {
         // The config file is read from disk on every frame here.
-        var ConfigData = SaveLoadSystemData.LoadData<ConfigData>("ConfigData");
-
-        PlayerUserName.text = ConfigData.UserName;
+        PlayerUserName.text = SaveLoadSystemData.LoadData<ConfigData>("ConfigData").UserName;
         PlayerUserName.gameObject.transform.position = transform.position + new Vector3(0,0.7f,0);
     }
     private void OnCollisionEnter2D(Collision2D collision)

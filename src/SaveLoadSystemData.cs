@@ -91,8 +91,7 @@ public static class SaveLoadSystemData
     {
         try
         {
-            T data = JsonUtility.FromJson<T>(File.ReadAllText(FileLocation));
-            return data;
+            return JsonUtility.FromJson<T>(File.ReadAllText(FileLocation));
         }
         catch (System.ArgumentException)
         {

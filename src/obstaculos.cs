@@ -20,12 +20,10 @@ public class obstaculos : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        var ConfigData = SaveLoadSystemData.LoadData<ConfigData>("ConfigData");
-
         // The count is only ever incremented. Static fields are not reset when a scene reloads,
         // so OnDestroy sets PositionCantMax back to 5 when the scene's rocks are unloaded.
         CantidadObstaculos++;
-        switch (ConfigData.PiedrasDificultad) 
+        switch (SaveLoadSystemData.LoadData<ConfigData>("ConfigData").PiedrasDificultad) 
         {
             case 0: //facil
                 {

@@ -109,8 +109,7 @@ namespace Menus
 
             for (int i = 0; i < Resoluciones.Length; i++)
             {
-                string AuxOpcion = Resoluciones[i].width.ToString() + " x " + Resoluciones[i].height.ToString();
-                Opciones.Add(AuxOpcion);
+                Opciones.Add(Resoluciones[i].width.ToString() + " x " + Resoluciones[i].height.ToString());
 
                 // The current resolution is matched only in fullscreen, so in a window the default
                 // stays at index 0. If several entries share that width and height, the last one
