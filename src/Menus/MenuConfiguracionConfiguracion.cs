@@ -229,7 +229,6 @@ namespace Menus
                 FrameRateS.interactable = true;
 
                 FrameRateSET.enabled = true;
-                FrameRateSET.enabled = true;
             }
         }
         /// <summary>
