@@ -104,9 +104,9 @@ public class Serpiente : MonoBehaviour
     }
     void VerificarRayCastIzquierdo()
     {
-        // Subtracting -Vector3.down moves the ray origin down by obsetRycast.
-        IzquierdaRCH2D = Physics2D.Raycast(transform.position - -Vector3.down * obsetRycast, Vector2.left, RadioRayCast);
-        Debug.DrawRay(transform.position - -Vector3.down * obsetRycast, Vector2.left * RadioRayCast, Color.red);
+        // The ray starts obsetRycast below the snake.
+        IzquierdaRCH2D = Physics2D.Raycast(transform.position + Vector3.down * obsetRycast, Vector2.left, RadioRayCast);
+        Debug.DrawRay(transform.position + Vector3.down * obsetRycast, Vector2.left * RadioRayCast, Color.red);
       
         if (IzquierdaRCH2D.collider != null)
         {
@@ -114,7 +114,7 @@ public class Serpiente : MonoBehaviour
 
             if (IzquierdaRCH2D.collider.CompareTag("obstaculo") || IzquierdaRCH2D.collider.CompareTag("obstaculo1"))
             {
-                Debug.DrawRay(transform.position - -Vector3.down * obsetRycast, Vector2.left * RadioRayCast, Color.green);
+                Debug.DrawRay(transform.position + Vector3.down * obsetRycast, Vector2.left * RadioRayCast, Color.green);
                 move = false;
                 Jump(FuerzaSalto);
                 Move(Vector3.left, 2.7f);
@@ -126,8 +126,8 @@ public class Serpiente : MonoBehaviour
     }
     void VerificarRayCastDerecho()
     {
-        DerechaRCH2D = Physics2D.Raycast(transform.position - -Vector3.down * obsetRycast, Vector2.right, RadioRayCast);
-        Debug.DrawRay(transform.position - -Vector3.down * obsetRycast, Vector2.right * RadioRayCast, Color.red);
+        DerechaRCH2D = Physics2D.Raycast(transform.position + Vector3.down * obsetRycast, Vector2.right, RadioRayCast);
+        Debug.DrawRay(transform.position + Vector3.down * obsetRycast, Vector2.right * RadioRayCast, Color.red);
 
         if (DerechaRCH2D.collider != null)
         {
@@ -135,7 +135,7 @@ public class Serpiente : MonoBehaviour
 
             if (DerechaRCH2D.collider.CompareTag("obstaculo") || DerechaRCH2D.collider.CompareTag("obstaculo1"))
             {
-                Debug.DrawRay(transform.position - -Vector3.down * obsetRycast, Vector2.right * RadioRayCast, Color.green);
+                Debug.DrawRay(transform.position + Vector3.down * obsetRycast, Vector2.right * RadioRayCast, Color.green);
                 move = false;
                 Jump(FuerzaSalto);
                 // A negative speed along the right vector pushes the snake left, away from the
